@@ -179,8 +179,8 @@ public class CarSelection : MonoBehaviour
         PlayerPrefs.SetInt("TotalCash", int.Parse(coinsBar.transform.GetChild(0).GetComponent<Text>().text));
 
         unlockItem.SetActive(false);
-        // Adding one unlocks the next car in order.
-        PlayerPrefs.SetInt("UnlockedCars", PlayerPrefs.GetInt("UnlockedCars", 0) + 1);
+        // Car N is owned when N <= UnlockedCars, so the bought car's id owns it, in order or not.
+        PlayerPrefs.SetInt("UnlockedCars", selectedCar);
         unlockedCars = PlayerPrefs.GetInt("UnlockedCars", 0);
         carLock.SetActive(false);
         cashBar.SetActive(false);
