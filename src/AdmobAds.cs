@@ -32,6 +32,7 @@ public class AdmobAds : MonoBehaviour
 
     private void LoadInterstitialAd()
     {
+        interstitialAd?.Destroy();
         interstitialAd = new InterstitialAd(interstitialAdId);
 
         AdRequest request = new AdRequest.Builder().Build();

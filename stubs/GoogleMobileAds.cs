@@ -59,6 +59,11 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
+        public void Destroy()
+        {
+            loaded = false;
+        }
+
         public void Show()
         {
             Console.WriteLine("Interstitial ad shows");
