@@ -48,7 +48,7 @@ public class CarSelection : MonoBehaviour
 
     private void SetTotalCash()
     {
-        coinsBar.transform.GetChild(0).GetComponent<Text>().text = (PlayerPrefs.GetInt("TotalCash", 0).ToString());
+        coinsBar.transform.GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt("TotalCash", 0).ToString();
     }
 
     private void EnableSelectedCar()
